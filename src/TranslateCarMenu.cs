@@ -1,0 +1,63 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public class TranslateCarMenu : MonoBehaviour
+{
+    public float speed;
+
+    private float speedInit;
+
+    private GameObject Player;
+
+    private float ZposicionInit;
+
+    private float XposicionInit;
+
+    private float YposicionInit;
+
+    private int i;
+
+    public virtual void Start()
+    {
+        // Tripled once at start, as in the other movers.
+        speed *= 3;
+        this.Player = GameObject.FindGameObjectWithTag("Player");
+        // Start position is remembered so the car can loop back to it.
+        ZposicionInit = gameObject.transform.position.z;
+        XposicionInit = gameObject.transform.position.x;
+        YposicionInit = gameObject.transform.position.y;
+    }
+
+    public virtual void Update()
+    {
+        transform.Translate(-Vector3.forward * Time.deltaTime * (-speed - TranslateA.speed));
+        float zInicial;
+        Vector3 posicionZ;
+        float xInicial;
+        Vector3 posicionX;
+        float yInicial;
+        Vector3 posicionY;
+        // Past z = -300 the car jumps back to where it started, giving an endless loop in the
+        // menu.
+        if (transform.position.z < -300)
+        {
+            zInicial = ZposicionInit;
+            posicionZ = transform.position;
+            posicionZ.z = zInicial;
+            transform.position = posicionZ;
+            xInicial = XposicionInit;
+            posicionX = transform.position;
+            posicionX.x = xInicial;
+            transform.position = posicionX;
+            yInicial = YposicionInit;
+            posicionY = transform.position;
+            posicionY.y = yInicial;
+            transform.position = posicionY;
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

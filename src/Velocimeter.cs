@@ -1,0 +1,64 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public class Velocimeter : MonoBehaviour
+{
+    private Quaternion rotacion;
+
+    private float speedAux;
+
+    private bool flag = false;
+
+    [System.NonSerialized]
+    public static bool frenandose;
+
+    public Velocimeter()
+    {
+    }
+
+    public virtual void Start()
+    {
+        rotacion = transform.parent.rotation;
+    }
+
+    public virtual void Update()
+    {
+        // Braking turns the needle only while the parent's y angle is above 85.18819 degrees.
+        if ((Input.GetMouseButton(0) || frenandose) && !(transform.parent.localEulerAngles.y <= 85.18819f))
+        {
+            if (!flag)
+            {
+                flag = true;
+                speedAux = TranslateA.speed;
+            }
+            // Rotation stops once speed has changed by 50 from the value when braking began.
+            if (Mathf.Abs(speedAux) - Mathf.Abs(TranslateA.speed) < 50)
+            {
+                transform.parent.Rotate(Vector3.up, 16 * Time.deltaTime);
+            }
+        }
+        else
+        {
+            flag = false;
+            if (TranslateA.speed > -100)
+            {
+                transform.parent.Rotate(-Vector3.up, 8 * Time.deltaTime);
+            }
+        }
+        // Near stop, the needle returns exactly to its starting rotation.
+        if (TranslateA.speed > -1)
+        {
+            transform.parent.rotation = rotacion;
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    static Velocimeter()
+    {
+        frenandose = false;
+    }
+}
