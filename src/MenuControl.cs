@@ -41,9 +41,8 @@ public class MenuControl : MonoBehaviour
 			InterstitialControl.ShowDoubleAd(1);
 		}
 
-		// PlayerPrefs.GetInt returns 0 when "level" was never saved, which keeps every level
-		// button locked until a level is recorded.
-		levelLast = PlayerPrefs.GetInt("level");
+		// A player who never finished a level has no saved "level": level 1 is open to them.
+		levelLast = PlayerPrefs.GetInt("level", 1);
 	}
 	
 	public void Update () 
@@ -307,13 +306,13 @@ public class MenuControl : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The store reports 1 for a completed purchase and 2 for one not made. Only state 2 re-enables
-	/// the buttons here.
+	/// The store reports 1 for a completed purchase and 2 for one not made. Both re-enable the
+	/// buttons.
 	/// </summary>
 	public void PurchaseSuccess(int state) {  // 1 exitosa, 2 no realizada
 		if(state == 1)
 			Collector.Add(amount);
-		else if(state == 2)
+		if(state == 1 || state == 2)
 			BroadcastMessage("EnableButtons", SendMessageOptions.DontRequireReceiver);
 	}
 	

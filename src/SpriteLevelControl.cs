@@ -10,7 +10,7 @@ public class SpriteLevelControl : MonoBehaviour
 	public void Start () 
 	{
 		sprite = (exSprite)GetComponent(typeof(exSprite));
-		levelLast = PlayerPrefs.GetInt("level");
+		levelLast = PlayerPrefs.GetInt("level", 1);
 	}
 	
 	public void Update () 

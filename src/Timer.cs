@@ -40,9 +40,8 @@ public class Timer : MonoBehaviour
     {
         puntuacionFinal = PlayerPrefs.GetInt("puntos");
 
-        // Sends the points stored from the last finished level; pointsInt here is whatever the
-        // last NextLevel call left, or zero.
-        HeyzapLib.submitScore(pointsInt.ToString(),(object)puntuacionFinal + " points",HeyZapControl.LeaderboardID);
+        // Sends the points stored from the last finished level.
+        HeyzapLib.submitScore(puntuacionFinal.ToString(),(object)puntuacionFinal + " points",HeyZapControl.LeaderboardID);
 
         // Short waits give the score call and the ad a moment to run before the scene changes.
         yield return new WaitForSeconds(0.2f);
