@@ -195,7 +195,7 @@ public static class Scenes
 		bar.VidaEnfermoGO = life;
 		bar.GUICamara = guiCamera.gameObject;
 
-		GameObject setA = Engine.Prefab(Make("Traffic A"));
+		GameObject setA = Make("Traffic A"), setB = Make("Traffic B");
 		Car("Car", setA, -4, -250, 5);
 		Car("Car", setA, 4, -300, 4);
 		GameObject nitro = Make("Nitro", setA, 0, 0, -260);
@@ -204,11 +204,10 @@ public static class Scenes
 		nitro.AddComponent<Collider>();
 		nitro.AddComponent<TranslateNitro>();
 		nitro.AddComponent<Rotate>().wheel = false;
-		GameObject setB = Engine.Prefab(Make("Traffic B"));
 		Car("Car", setB, 4, -250, 5);
 		Car("Oncoming Car", setB, -4, -300, 5, true);
 		TrafficManager traffic = Make("Traffic").AddComponent<TrafficManager>();
-		traffic.Tandas = new[] { setA, setB };
+		traffic.Tandas = new[] { Engine.Prefab(setA), Engine.Prefab(setB) };
 		traffic.time = 4;
 
 		GameObject police = WithSound("Police");
