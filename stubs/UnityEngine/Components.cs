@@ -45,8 +45,6 @@ namespace UnityEngine
 	public sealed class AnimationState
 	{
 		public float speed = 1;
-
-		public override string ToString() { return "speed " + Vector3.F(speed); }
 	}
 
 	public sealed class Animation : Behaviour
