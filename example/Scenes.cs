@@ -227,7 +227,7 @@ public static class Scenes
 		chase.blurGO = Make("Blur");
 
 		GameObject speedometer = Make("Speedometer");
-		speedometer.transform.localRotation = Quaternion.Euler(0, 90, 0);
+		speedometer.transform.localRotation = Quaternion.Euler(0, 90, 180);
 		Make("Needle", speedometer).AddComponent<Velocimeter>();
 		Animation wheel = Make("Steering Wheel").AddComponent<Animation>();
 		foreach (string clip in new[] { "left", "right", "center" })

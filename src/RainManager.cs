@@ -85,7 +85,7 @@ public class RainManager : MonoBehaviour {
 			RenderSettings.fogDensity = Mathf.Lerp(RenderSettings.fogDensity, fogMAX, timeChangeFog * Time.deltaTime);
 		else
 		{
-			RenderSettings.fogDensity = Mathf.Lerp(fogInit, RenderSettings.fogDensity, timeChangeFog * Time.deltaTime);
+			RenderSettings.fogDensity = Mathf.Lerp(RenderSettings.fogDensity, fogInit, timeChangeFog * Time.deltaTime);
 			FX_Rain.audio.volume = Mathf.Lerp(0, FX_Rain.audio.volume, timeChangeFog * Time.deltaTime);
 		}
 	}

@@ -24,8 +24,9 @@ public class Velocimeter : MonoBehaviour
 
     public virtual void Update()
     {
-        // Braking turns the needle only while the parent's y angle is above 85.18819 degrees.
-        if ((Input.GetMouseButton(0) || frenandose) && !(transform.parent.localEulerAngles.y <= 85.18819f))
+        // Braking (button released, or at a rail) turns the needle only while the parent's y angle
+        // is above 85.18819 degrees.
+        if ((!Input.GetMouseButton(0) || frenandose) && !(transform.parent.localEulerAngles.y <= 85.18819f))
         {
             if (!flag)
             {

@@ -21,10 +21,12 @@ public class LevelTests : Play
 		Assert.True(Find("Hospital").transform.position.z > hospital + 5);
 		Assert.True(Get<Renderer>("Road").material.mainTextureOffset.y > 0);
 		Assert.NotEqual(0, Find("Wheel L").transform.localEulerAngles.x);
-		Assert.True(Find("Speedometer").transform.localEulerAngles.y > 100);
+		float needle = Find("Speedometer").transform.localEulerAngles.y;
+		Assert.True(needle > 100);
 		Assert.Equal("center", Get<Animation>("Steering Wheel").playing);
 		Run("mouse up", "frames 30");
 		Assert.True(TranslateA.speed > fast + 5);
+		Assert.True(Find("Speedometer").transform.localEulerAngles.y < needle);
 	}
 
 	[Fact]
@@ -196,8 +198,9 @@ public class LevelTests : Play
 		Run("frames 30");
 		Assert.True(RenderSettings.fogDensity > 0.02f);
 		Until(() => !Find("Rain Drops").particleEmitter.emit);
-		Run("frames 1");
-		Assert.True(RenderSettings.fogDensity < 0.015f);
+		float fog = RenderSettings.fogDensity;
+		Run("frames 30");
+		Assert.True(RenderSettings.fogDensity < fog);
 		Until(() => Find("Thunder Light").light.enabled);
 	}
 }
