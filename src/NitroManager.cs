@@ -3,7 +3,7 @@ using UnityEngine;
 public class NitroManager : MonoBehaviour {
 	public AudioClip collectBidonSound;
 
-	private float distancePolice;
+	private float distanceRatio;
 	public GameObject Player;
 	public GameObject Hospital;
 	private float distanceMAX;
@@ -26,14 +26,14 @@ public class NitroManager : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 		// The ratio falls from 1 at the start to 0 at the hospital and sets the bar's x scale.
-		distancePolice = Vector3.Distance(Player.transform.position, Hospital.transform.position) / distanceMAX;
+		distanceRatio = Vector3.Distance(Player.transform.position, Hospital.transform.position) / distanceMAX;
 
-		float posX = distancePolice; 
+		float posX = distanceRatio; 
 		transform.localScale = new Vector3(posX, transform.localScale.y, transform.localScale.z);
 		
 		// Within 25 units of the hospital, the level ends in slow motion. Destroying this
 		// component makes the finish run only once.
-		if(!(distancePolice * distanceMAX > 25))
+		if(!(distanceRatio * distanceMAX > 25))
 		{
 			Time.timeScale = 0.1f;
 			audio.Stop();

@@ -17,8 +17,8 @@ public class Player : MonoBehaviour
 	public GameObject guardaRailParticlesIZQ2;
 	public GameObject guardaRailParticlesDCH2;
 	public bool ControlMovil;
-	bool flag2 = false;
-	float speedAux;
+	bool braking = false;
+	float brakeStartSpeed;
 
 	public void Start() 
 	{
@@ -49,8 +49,8 @@ public class Player : MonoBehaviour
 		// doesn't count as touching a rail.
 		if(!(transform.position.z > ArribaPos.position.z && transform.position.z < AbajoPos.position.z))
 		{
-			float newY = Mathf.Clamp(transform.position.z, ArribaPos.position.z, AbajoPos.position.z);
-			transform.position = new Vector3(transform.position.x, transform.position.y, newY);
+			float newZ = Mathf.Clamp(transform.position.z, ArribaPos.position.z, AbajoPos.position.z);
+			transform.position = new Vector3(transform.position.x, transform.position.y, newZ);
 		}
 		// Touching either x limit counts as riding a rail: rail sound plus sparks.
 		if(!(transform.position.x > IzqXPos.position.x && transform.position.x < DchXPos.position.x))
@@ -72,25 +72,25 @@ public class Player : MonoBehaviour
 				guardaRailParticlesIZQ2.particleEmitter.emit = true;
 			}
 
-			// The speed at first rail contact is kept in speedAux, since flag2 stays set until the
-			// car leaves the rail. The speed then rises by 15 per second until it has moved 50
-			// magnitude units from that value.
+			// The speed at first rail contact is kept in brakeStartSpeed, since braking stays set
+			// until the car leaves the rail. The speed then rises by 15 per second until it has moved
+			// 50 magnitude units from that value.
 			if(TranslateA.speed < 0.1f)
 			{
 				Velocimeter.frenandose = true;
-				if(!flag2)
+				if(!braking)
 				{
-					flag2 = true;
-					speedAux = TranslateA.speed;
+					braking = true;
+					brakeStartSpeed = TranslateA.speed;
 				}
-				if(Mathf.Abs(speedAux) - Mathf.Abs(TranslateA.speed) < 50)
+				if(Mathf.Abs(brakeStartSpeed) - Mathf.Abs(TranslateA.speed) < 50)
 					TranslateA.speed += 15 * Time.deltaTime;
 			}
 		}
 		else
 		{
 			// Leaving the rails clears the latch, so the next contact takes a new reference speed.
-			flag2 = false;
+			braking = false;
 			Velocimeter.frenandose = false;
 			guardaRailSoundGO.audio.volume = 0;
 			guardaRailParticlesDCH.particleEmitter.emit = false;

@@ -5,7 +5,7 @@ public class TimeControl : MonoBehaviour
 	private exSpriteFont scoreFont;
 	private long seconds;
 	private long minutes;
-	private long secondsAux;
+	private long secondsInMinute;
 	
 	public void Start () 
 	{
@@ -19,10 +19,10 @@ public class TimeControl : MonoBehaviour
 		seconds = Collector.GetTimeRemain() / 1000;
 		minutes = seconds / 60;
 		
-		secondsAux = seconds - (minutes * 60);
-		if(secondsAux < 10)
-			scoreFont.text = "0" + minutes + ":0" + secondsAux + " min";
+		secondsInMinute = seconds - (minutes * 60);
+		if(secondsInMinute < 10)
+			scoreFont.text = "0" + minutes + ":0" + secondsInMinute + " min";
 		else
-			scoreFont.text = "0" + minutes + ":" + secondsAux + " min";
+			scoreFont.text = "0" + minutes + ":" + secondsInMinute + " min";
 	}
 }

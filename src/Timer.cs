@@ -9,7 +9,7 @@ public class Timer : MonoBehaviour
 
     private long minutes;
 
-    private long secondsAux;
+    private long secondsInMinute;
 
     private int pointsInt;
 
@@ -33,7 +33,7 @@ public class Timer : MonoBehaviour
         // Truncated to whole seconds, so 125.9 seconds gives 2 minutes and 5 seconds.
         seconds = (long) Time.timeSinceLevelLoad;
         minutes = seconds / 60;
-        secondsAux = seconds - minutes * 60;
+        secondsInMinute = seconds - minutes * 60;
     }
 
     public virtual IEnumerator GameOver()
@@ -63,14 +63,14 @@ public class Timer : MonoBehaviour
     public virtual IEnumerator NextLevel()
     {
     	guiText.enabled = true;
-        if (secondsAux < 10)
+        if (secondsInMinute < 10)
         {
             // Pads only the seconds; minutes always get a leading zero, so 2:05 shows "02:05 min".
-            guiText.text = "0" + minutes + ":0" + secondsAux + " min";
+            guiText.text = "0" + minutes + ":0" + secondsInMinute + " min";
         }
         else
         {
-            guiText.text = "0" + minutes + ":" + secondsAux + " min";
+            guiText.text = "0" + minutes + ":" + secondsInMinute + " min";
         }
         string nivelActual = Application.loadedLevelName;
         if (nivelActual == "1")

@@ -10,9 +10,9 @@ public class TranslateA : MonoBehaviour
     [System.NonSerialized]
     public static float speed;
 
-    private bool flag2;
+    private bool braking;
 
-    private float speedAux;
+    private float brakeStartSpeed;
 
     private int aceleracion;
 
@@ -35,19 +35,19 @@ public class TranslateA : MonoBehaviour
         // most 50 above the speed when release began.
         if (!(Input.GetMouseButton(0)) && speed < 0.1f)
         {
-            if (!flag2)
+            if (!braking)
             {
-                flag2 = true;
-                speedAux = speed;
+                braking = true;
+                brakeStartSpeed = speed;
             }
-            if (Mathf.Abs(speedAux) - Mathf.Abs(speed) < 50)
+            if (Mathf.Abs(brakeStartSpeed) - Mathf.Abs(speed) < 50)
             {
                 speed += 15 * Time.deltaTime;
             }
         }
         else
         {
-            flag2 = false;
+            braking = false;
         }
         // Speed keeps dropping by 5 per second, i.e. gets faster in the negative direction, until
         // it passes -101.

@@ -6,9 +6,9 @@ public class Velocimeter : MonoBehaviour
 {
     private Quaternion rotacion;
 
-    private float speedAux;
+    private float brakeStartSpeed;
 
-    private bool flag = false;
+    private bool braking = false;
 
     [System.NonSerialized]
     public static bool frenandose;
@@ -28,20 +28,20 @@ public class Velocimeter : MonoBehaviour
         // is above 85.18819 degrees.
         if ((!Input.GetMouseButton(0) || frenandose) && !(transform.parent.localEulerAngles.y <= 85.18819f))
         {
-            if (!flag)
+            if (!braking)
             {
-                flag = true;
-                speedAux = TranslateA.speed;
+                braking = true;
+                brakeStartSpeed = TranslateA.speed;
             }
             // Rotation stops once speed has changed by 50 from the value when braking began.
-            if (Mathf.Abs(speedAux) - Mathf.Abs(TranslateA.speed) < 50)
+            if (Mathf.Abs(brakeStartSpeed) - Mathf.Abs(TranslateA.speed) < 50)
             {
                 transform.parent.Rotate(Vector3.up, 16 * Time.deltaTime);
             }
         }
         else
         {
-            flag = false;
+            braking = false;
             if (TranslateA.speed > -100)
             {
                 transform.parent.Rotate(-Vector3.up, 8 * Time.deltaTime);

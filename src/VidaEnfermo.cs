@@ -51,26 +51,26 @@ public class VidaEnfermo : MonoBehaviour
         instance = this;
         // Higher "equipo" values lower life loss: 1 lowers it by 0.04, up to 0.1 for 4; other
         // values change nothing.
-        int i = PlayerPrefs.GetInt("equipo");
-        if (i == 1)
+        int equipo = PlayerPrefs.GetInt("equipo");
+        if (equipo == 1)
         {
             perdidaDeVida -= 0.04f;
         }
         else
         {
-            if (i == 2)
+            if (equipo == 2)
             {
                 perdidaDeVida -= 0.06f;
             }
             else
             {
-                if (i == 3)
+                if (equipo == 3)
                 {
                     perdidaDeVida -= 0.08f;
                 }
                 else
                 {
-                    if (i == 4)
+                    if (equipo == 4)
                     {
                         perdidaDeVida -= 0.1f;
                     }
