@@ -28,8 +28,7 @@ public class NitroManager : MonoBehaviour {
 		// The ratio falls from 1 at the start to 0 at the hospital and sets the bar's x scale.
 		distanceRatio = Vector3.Distance(Player.transform.position, Hospital.transform.position) / distanceMAX;
 
-		float posX = distanceRatio; 
-		transform.localScale = new Vector3(posX, transform.localScale.y, transform.localScale.z);
+		transform.localScale = new Vector3(distanceRatio, transform.localScale.y, transform.localScale.z);
 		
 		// Within 25 units of the hospital, the level ends in slow motion. Destroying this
 		// component makes the finish run only once.

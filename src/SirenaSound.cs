@@ -55,22 +55,19 @@ public class SirenaSound : MonoBehaviour
     /// </summary>
     public virtual GameObject EncuentraCocheCercano()
     {
-        GameObject[] objetivos = null;
-        objetivos = GameObject.FindGameObjectsWithTag("car");
+        GameObject[] objetivos = GameObject.FindGameObjectsWithTag("car");
         GameObject objetivoCercano = null;
         float distanciaMinima = float.PositiveInfinity;
-        GameObject[] objetivos2;
         Vector3 posicionActual;
         float distanciaActual;
         int indice = 0;
-        objetivos2 = objetivos;
-        for (int total = objetivos2.Length; indice < total; indice++)
+        for (int total = objetivos.Length; indice < total; indice++)
         {
-            posicionActual = objetivos2[indice].transform.position - transform.position;
+            posicionActual = objetivos[indice].transform.position - transform.position;
             distanciaActual = posicionActual.sqrMagnitude;
             if (distanciaActual < distanciaMinima)
             {
-                objetivoCercano = objetivos2[indice];
+                objetivoCercano = objetivos[indice];
                 distanciaMinima = distanciaActual;
             }
         }

@@ -41,7 +41,7 @@ public class Timer : MonoBehaviour
         puntuacionFinal = PlayerPrefs.GetInt("puntos");
 
         // Sends the points stored from the last finished level.
-        HeyzapLib.submitScore(puntuacionFinal.ToString(),(object)puntuacionFinal + " points",HeyZapControl.LeaderboardID);
+        HeyzapLib.submitScore(puntuacionFinal.ToString(),puntuacionFinal + " points",HeyZapControl.LeaderboardID);
 
         // Short waits give the score call and the ad a moment to run before the scene changes.
         yield return new WaitForSeconds(0.2f);
@@ -136,18 +136,18 @@ public class Timer : MonoBehaviour
                 }
             }
         }
-        pointsInt = Mathf.RoundToInt((float) seconds);
+        pointsInt = Mathf.RoundToInt(seconds);
         // Integer division: 1 / seconds is zero for any time over one second, so this usually
         // yields 100.
         pointsInt = 1 / pointsInt + 100;
-        pointsInt = Mathf.RoundToInt((float) pointsInt);
+        pointsInt = Mathf.RoundToInt(pointsInt);
         // Stored total is time points plus level bonus, e.g. 100 + 300 = 400 after level 3.
         PlayerPrefs.SetInt("puntos",pointsInt + pointsAcu);
         PlayerPrefs.SetInt("equipo",0);
         PlayerPrefs.Save();
         puntuacionFinal = PlayerPrefs.GetInt("puntos");
   
-        HeyzapLib.submitScore((pointsInt + pointsAcu).ToString(),(object)(pointsInt + pointsAcu) + " points",HeyZapControl.LeaderboardID);
+        HeyzapLib.submitScore((pointsInt + pointsAcu).ToString(),(pointsInt + pointsAcu) + " points",HeyZapControl.LeaderboardID);
 
         yield return new WaitForSeconds(0.2f);
         InterstitialControl.ShowDoubleAd();

@@ -25,6 +25,6 @@ public class TrafficManager : MonoBehaviour
     public virtual void Main()
     {
         // Spawns one random traffic set at once, then every time seconds.
-        InvokeRepeating("InstanciaTrafico", (float) 0, time);
+        InvokeRepeating("InstanciaTrafico", 0, time);
     }
 }

@@ -56,27 +56,20 @@ public class TranslateCar : MonoBehaviour
                 UnityEngine.Object.Destroy(gameObject);
             }
         }
-        float balanceo;
         Quaternion rotacionBalanceo;
-        float cabeceo;
         Quaternion rotacionCabeceo;
-        int ceroZ;
         Quaternion rotacionZ;
-        int ceroX;
         Quaternion rotacionX;
-        float alturaInicial;
         Vector3 posicionLocal;
         // While hit, rotation components are written directly, giving a small wobble; otherwise
         // tilt is zeroed and height reset every frame.
         if (chocado)
         {
-            balanceo = Mathf.PingPong(Time.time, 0.01f);
             rotacionBalanceo = transform.localRotation;
-            rotacionBalanceo.z = balanceo;
+            rotacionBalanceo.z = Mathf.PingPong(Time.time, 0.01f);
             transform.localRotation = rotacionBalanceo;
-            cabeceo = Mathf.PingPong(Time.time, 0.1f);
             rotacionCabeceo = transform.localRotation;
-            rotacionCabeceo.x = cabeceo;
+            rotacionCabeceo.x = Mathf.PingPong(Time.time, 0.1f);
             transform.localRotation = rotacionCabeceo;
             if (inverso)
             {
@@ -85,17 +78,14 @@ public class TranslateCar : MonoBehaviour
         }
         else
         {
-            ceroZ = 0;
             rotacionZ = transform.localRotation;
-            rotacionZ.z = ceroZ;
+            rotacionZ.z = 0;
             transform.localRotation = rotacionZ;
-            ceroX = 0;
             rotacionX = transform.localRotation;
-            rotacionX.x = ceroX;
+            rotacionX.x = 0;
             transform.localRotation = rotacionX;
-            alturaInicial = YposicionInit;
             posicionLocal = transform.localPosition;
-            posicionLocal.y = alturaInicial;
+            posicionLocal.y = YposicionInit;
             transform.localPosition = posicionLocal;
         }
     }

@@ -32,27 +32,21 @@ public class TranslateCarMenu : MonoBehaviour
     public virtual void Update()
     {
         transform.Translate(-Vector3.forward * Time.deltaTime * (-speed - TranslateA.speed));
-        float zInicial;
         Vector3 posicionZ;
-        float xInicial;
         Vector3 posicionX;
-        float yInicial;
         Vector3 posicionY;
         // Past z = -300 the car jumps back to where it started, giving an endless loop in the
         // menu.
         if (transform.position.z < -300)
         {
-            zInicial = ZposicionInit;
             posicionZ = transform.position;
-            posicionZ.z = zInicial;
+            posicionZ.z = ZposicionInit;
             transform.position = posicionZ;
-            xInicial = XposicionInit;
             posicionX = transform.position;
-            posicionX.x = xInicial;
+            posicionX.x = XposicionInit;
             transform.position = posicionX;
-            yInicial = YposicionInit;
             posicionY = transform.position;
-            posicionY.y = yInicial;
+            posicionY.y = YposicionInit;
             transform.position = posicionY;
         }
     }

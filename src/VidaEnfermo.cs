@@ -101,9 +101,8 @@ public class VidaEnfermo : MonoBehaviour
 	        vidaEnfermo -= perdidaDeVida;
 	        // Life 100 gives a scale of 1; the bar's x scale tracks remaining life.
 	        marcaVida = vidaEnfermo / 100;
-	        float escalaX = marcaVida;
 	        Vector3 escalaLocal = transform.localScale;
-	        escalaLocal.x = escalaX;
+	        escalaLocal.x = marcaVida;
 	        transform.localScale = escalaLocal;
 	        if (Time.time > next)
 	        {
