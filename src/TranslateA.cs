@@ -42,7 +42,7 @@ public class TranslateA : MonoBehaviour
             }
             if (Mathf.Abs(brakeStartSpeed) - Mathf.Abs(speed) < 50)
             {
-                speed += 15 * Time.deltaTime;
+                speed += freno * Time.deltaTime;
             }
         }
         else
